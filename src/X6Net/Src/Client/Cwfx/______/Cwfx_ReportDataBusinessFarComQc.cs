@@ -1,0 +1,101 @@
+using System;
+using System.Windows.Forms;
+using ZENLEREX.Win.Frm;
+using ZENLEREX.Win.Common;
+using ZENLEREX.Win.UserControl;
+
+namespace ZENLEREX.Client.Cwfx
+{
+    public class Cwfx_ReportDataBusinessFarComQc:FrmQueryConditionInput
+    {
+        private System.ComponentModel.Container components = null;
+
+        public Cwfx_ReportDataBusinessFarComQc()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary> 
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                if (components != null)
+                    components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows 窗体设计器生成的代码
+        /// <summary> 
+        /// 设计器支持所需的方法 - 不要使用代码编辑器修改
+        /// 此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            // 
+            // OkButton
+            // 
+            this.OkButton.Name = "OkButton";
+            this.OkButton.Click += new System.EventHandler(this.OkButton_Click);
+            // 
+            // DefaultButton
+            // 
+            this.DefaultButton.Name = "DefaultButton";
+            this.DefaultButton.Click += new System.EventHandler(this.DefaultButton_Click);
+            // 
+            // Cwfx_ReportDataBusinessFarComQc
+            // 
+            this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
+            this.ClientSize = new System.Drawing.Size(346, 229);
+            this.InputControlsStylesCode = "Cwfx_ReportDataBusinessFarComQc";
+            this.Name = "Cwfx_ReportDataBusinessFarComQc";
+            this.StateExplain = false;
+            this.Text = "查询条件";
+            this.RadioButtonCheckedChanged += new System.EventHandler(this.MyRadioButton_CheckedChanged);
+
+        }
+        #endregion
+
+        private void DefaultButton_Click(object sender, System.EventArgs e)
+        {
+            this.InputControlResume();
+        }
+
+        private void OkButton_Click(object sender, System.EventArgs e)
+        {
+            if (this.CreateQueryConditionString())
+                this.Close();
+        }
+        private void MyRadioButton_CheckedChanged(object sender, System.EventArgs e)
+        {
+            MyRadioButton m_rb = (MyRadioButton)sender;
+            HNumericUpDown peria = (HNumericUpDown)CommonFunction.FindControl(this, "PeriodAna");
+            HNumericUpDown perioc = (HNumericUpDown)CommonFunction.FindControl(this, "PeriodCom");
+            HNumericUpDown kjya = (HNumericUpDown)CommonFunction.FindControl(this, "KjYearAna");
+            HNumericUpDown kjyc = (HNumericUpDown)CommonFunction.FindControl(this, "KjYearCom");
+            if (m_rb.Name == "Month")
+            {
+                if (m_rb.Checked)
+                {
+                    peria.Enabled = true;
+                    perioc.Enabled = true;
+                    kjya.Enabled = true;
+                    kjyc.Enabled = true;
+                }
+            }
+            else
+            {
+                if (m_rb.Checked)
+                {
+                    peria.Enabled = false;
+                    perioc.Enabled = false;
+                    kjya.Enabled = true;
+                    kjyc.Enabled = true;
+                }
+            }
+        }
+    }
+}
