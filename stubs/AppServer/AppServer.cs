@@ -1,6 +1,7 @@
 // Stand-in for the X6 application server, which cannot be had: an HTTP server on loopback that
 // answers Cwfx_ReportDataBusinessFarCom_Query from the ledger it ships (year, period, item, amount).
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -46,15 +47,19 @@ namespace X6Net.Stubs
 		static DataTable Query(DataTable condition)
 		{
 			Func<string, string> value = name => condition.Select("Name='" + name + "'")[0]["Value"].ToString();
-			Func<string[], string, string, bool> inPeriod = (row, year, period) => row[0] == year && (value("YearMonth") == "2" || row[1] == period);
+			bool byYear = value("YearMonth") == "2";
+			Func<IEnumerable<string[]>, string, decimal> sum = (rows, side) =>
+			{
+				string year = value("KjYear" + side), period = value("Period" + side);
+				return rows.Where(row => row[0] == year && (byYear || row[1] == period)).Sum(row => decimal.Parse(row[3]));
+			};
 			DataTable table = new DataTable("ReturnTable");
 			table.Columns.Add("费用项目");
 			foreach (string column in new[] { "分析期金额", "对比期金额", "差额", "变动率(%)" })
 				table.Columns.Add(column, typeof(decimal));
 			foreach (var item in Ledger.GroupBy(row => row[2]))
 			{
-				decimal ana = item.Where(row => inPeriod(row, value("KjYearAna"), value("PeriodAna"))).Sum(row => decimal.Parse(row[3]));
-				decimal com = item.Where(row => inPeriod(row, value("KjYearCom"), value("PeriodCom"))).Sum(row => decimal.Parse(row[3]));
+				decimal ana = sum(item, "Ana"), com = sum(item, "Com");
 				table.Rows.Add(item.Key, ana, com, ana - com, com == 0 ? (object)DBNull.Value : Math.Round((ana - com) / com * 100, 2));
 			}
 			return table;
