@@ -71,7 +71,7 @@ namespace ZENLEREX.Client.Cwfx
             this.ExitButton});
 			this.toolBarBase.Name = "toolBarBase";
 			this.toolBarBase.Size = new System.Drawing.Size(1152, 43);
-			this.toolBarBase.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.BaseSettoolBar_ButtonClick);
+			this.toolBarBase.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.toolBarBase_ButtonClick);
 			// 
 			// imageListBase
 			// 
@@ -134,14 +134,14 @@ namespace ZENLEREX.Client.Cwfx
         {
             if (bShowDialog)
             {
-                Cwfx_ReportDataBusinessFarComQc ccalrc = new Cwfx_ReportDataBusinessFarComQc();
-                ccalrc.ShowDialog();
-                if (ccalrc.QueryCondition != null)
+                Cwfx_ReportDataBusinessFarComQc conditionForm = new Cwfx_ReportDataBusinessFarComQc();
+                conditionForm.ShowDialog();
+                if (conditionForm.QueryCondition != null)
                 {
-                    this.QueryCondition = ccalrc.QueryCondition;
+                    this.QueryCondition = conditionForm.QueryCondition;
                     KjqjLabelState();
                     CommonProcess cp = new CommonProcess();
-                    cp.BrowseRowData(this.TitleBar, "QueryCondition", ccalrc.TitleCondition);
+                    cp.BrowseRowData(this.TitleBar, "QueryCondition", conditionForm.TitleCondition);
                 }
                 else
                     return;
@@ -154,7 +154,7 @@ namespace ZENLEREX.Client.Cwfx
 
 		#region  Private Member
 
-		private void BaseSettoolBar_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
+		private void toolBarBase_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
 		{
             if (null == e.Button.Tag)
                 return;

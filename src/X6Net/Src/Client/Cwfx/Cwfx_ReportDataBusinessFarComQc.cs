@@ -71,29 +71,29 @@ namespace ZENLEREX.Client.Cwfx
         }
         private void MyRadioButton_CheckedChanged(object sender, System.EventArgs e)
         {
-            MyRadioButton m_rb = (MyRadioButton)sender;
-            HNumericUpDown peria = (HNumericUpDown)CommonFunction.FindControl(this, "PeriodAna");
-            HNumericUpDown perioc = (HNumericUpDown)CommonFunction.FindControl(this, "PeriodCom");
-            HNumericUpDown kjya = (HNumericUpDown)CommonFunction.FindControl(this, "KjYearAna");
-            HNumericUpDown kjyc = (HNumericUpDown)CommonFunction.FindControl(this, "KjYearCom");
-            if (m_rb.Name == "Month")
+            MyRadioButton radioButton = (MyRadioButton)sender;
+            HNumericUpDown periodAna = (HNumericUpDown)CommonFunction.FindControl(this, "PeriodAna");
+            HNumericUpDown periodCom = (HNumericUpDown)CommonFunction.FindControl(this, "PeriodCom");
+            HNumericUpDown kjYearAna = (HNumericUpDown)CommonFunction.FindControl(this, "KjYearAna");
+            HNumericUpDown kjYearCom = (HNumericUpDown)CommonFunction.FindControl(this, "KjYearCom");
+            if (radioButton.Name == "Month")
             {
-                if (m_rb.Checked)
+                if (radioButton.Checked)
                 {
-                    peria.Enabled = true;
-                    perioc.Enabled = true;
-                    kjya.Enabled = true;
-                    kjyc.Enabled = true;
+                    periodAna.Enabled = true;
+                    periodCom.Enabled = true;
+                    kjYearAna.Enabled = true;
+                    kjYearCom.Enabled = true;
                 }
             }
             else
             {
-                if (m_rb.Checked)
+                if (radioButton.Checked)
                 {
-                    peria.Enabled = false;
-                    perioc.Enabled = false;
-                    kjya.Enabled = true;
-                    kjyc.Enabled = true;
+                    periodAna.Enabled = false;
+                    periodCom.Enabled = false;
+                    kjYearAna.Enabled = true;
+                    kjYearCom.Enabled = true;
                 }
             }
         }
